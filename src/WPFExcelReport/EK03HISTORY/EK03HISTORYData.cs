@@ -40,8 +40,6 @@ namespace WPFExcelReport
             {
 
                 this.orlReadCommand = this.OracleDB.CreateCommand();
-
-                this.orlReadCommand = this.OracleDB.CreateCommand();
                 this.orlReadCommand.CommandText =
                     @"SELECT * FROM PURCHASE_REPORT ";
 
