@@ -30,8 +30,6 @@ namespace WPFExcelReport
 
             DataSet m_DataSet = new DataSet();
 
-            DataRow m_rowA = null;
-
             byte[] bData;
             string strValue = "";
             string strField = "";
@@ -57,23 +55,21 @@ namespace WPFExcelReport
                     //decode DES, COLOR, SUPPLIER
                     foreach (DataRow dr in m_DataSet.Tables["Pur_Mat_List"].Rows)
                     {
-                        m_rowA = dr;
-
                         strField = "DES";
-                        bData = Encoding.GetEncoding("ISO-8859-1").GetBytes(m_rowA[strField].ToString().Trim());
+                        bData = Encoding.GetEncoding("ISO-8859-1").GetBytes(dr[strField].ToString().Trim());
                         strValue = Encoding.GetEncoding("gb2312").GetString(bData);
-                        m_rowA[strField] = strValue;
+                        dr[strField] = strValue;
 
 
                         strField = "COLOR";
-                        bData = Encoding.GetEncoding("ISO-8859-1").GetBytes(m_rowA[strField].ToString().Trim());
+                        bData = Encoding.GetEncoding("ISO-8859-1").GetBytes(dr[strField].ToString().Trim());
                         strValue = Encoding.GetEncoding("gb2312").GetString(bData);
-                        m_rowA[strField] = strValue;
+                        dr[strField] = strValue;
 
                         strField = "SUPPLIER";
-                        bData = Encoding.GetEncoding("ISO-8859-1").GetBytes(m_rowA[strField].ToString().Trim());
+                        bData = Encoding.GetEncoding("ISO-8859-1").GetBytes(dr[strField].ToString().Trim());
                         strValue = Encoding.GetEncoding("gb2312").GetString(bData);
-                        m_rowA[strField] = strValue;
+                        dr[strField] = strValue;
                     }
 
                 }
